@@ -1,0 +1,9 @@
+namespace Invo26;
+
+internal class XmlInvoicesData
+{
+    public XmlInvoicesData()
+    {
+
+    }
+}

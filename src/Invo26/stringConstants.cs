@@ -1,0 +1,6 @@
+namespace Invo26
+{
+	internal class stringConstants
+	{
+	}
+}
