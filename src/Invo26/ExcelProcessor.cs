@@ -16,7 +16,7 @@ namespace Invo26
         /// filePath. A null template, even when passed explicitly, falls back to Input_v3. Failures
         /// are logged and returned as a result, never thrown.
         /// </summary>
-        public static (bool, string) saveInputTemplate(string filePath, ExcelInputTemplates? template = ExcelInputTemplates.Input_v3)
+        public static (bool result, string message) saveInputTemplate(string filePath, ExcelInputTemplates? template = ExcelInputTemplates.Input_v3)
         {
             template ??= ExcelInputTemplates.Input_v3;
             var resourcePath = $"Invo26.Templates.{template}.xlsx";
@@ -49,7 +49,7 @@ namespace Invo26
         /// TCHH. Row 3 holds the unit and the "Đơn giá" label. This is the layout that
         /// GetReceivables_v3 and GetReceivables_v4 read back.
         /// </summary>
-        public static async Task<(bool isSuccess, string errorInfo)> createInputTemplate(string filePath, List<ReceivableModel> receivables, ExcelInputTemplateInfo templateInfo = null)
+        public static async Task<(bool result, string message)> createInputTemplate(string filePath, List<ReceivableModel> receivables, ExcelInputTemplateInfo templateInfo = null)
         {
             // Without an argument the last entry of ExcelInputTemplateList is used, so appending
             // an entry to that list changes the default.
@@ -1019,7 +1019,7 @@ namespace Invo26
                     // This line is reached even when every receivable cell of the row was empty or
                     // skipped, so the invoice may have no products. The export step then reports
                     // it as having no receivables.
-                    inv.CalculateTotals("", isCreate: true);
+                    inv.CalculateTotals("", autoFillVATrate: true);
                     rs.Invoices.Add(inv);
                     rs.InvoiceCount++;
                     rs.Amount += inv.Amount;
@@ -1297,7 +1297,7 @@ namespace Invo26
                     }
 
 
-                    inv.CalculateTotals("", isCreate: true);
+                    inv.CalculateTotals("", autoFillVATrate: true);
                     rs.Invoices.Add(inv);
                     rs.InvoiceCount++;
                     rs.Amount += inv.Amount;

@@ -11,7 +11,7 @@ internal class ExportExcelResults
     public bool IsSuccess { get; set; } = true;
     public string Message { get; set; } = "Xuất sang bảng chuẩn thành công.";
     public TotalAmountsByProduct TotalAmountsByProduct { get; set; } = new();
-    public List<(int, string)> Errors { get; set; } = [];
+    public List<(int inputRow, string msg)> Errors { get; set; } = [];
 
     public ExportExcelResults() { }
 

@@ -1,6 +1,6 @@
 using ClosedXML.Excel;
 
-using ExcelProcessor;
+using static Invo26.ExcelProcessor;
 
 using Invo26.Properties;
 

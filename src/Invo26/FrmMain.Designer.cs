@@ -46,8 +46,8 @@ namespace Invo26
                 SaveMultiPdf = chkDownload_MultiFiles.Checked,
                 SaveSinglePdf = chkDownload_SingleFile.Checked,
                 SubFolderMode = chkDownload_SubFolder.Checked
-                              ? (radDownload_SubFolderByFormat.Checked ? InvoicesDownloader.CreateSubFolderMode.ByFormat : InvoicesDownloader.CreateSubFolderMode.ByState)
-                              : InvoicesDownloader.CreateSubFolderMode.None,
+                              ? (radDownload_SubFolderByFormat.Checked ? CreateSubFolderMode.ByFormat : CreateSubFolderMode.ByInvNo)
+                              : CreateSubFolderMode.None,
                 OutputPath = txtDownload_Destination.Text,
             };
             try

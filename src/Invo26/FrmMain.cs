@@ -1,8 +1,6 @@
-using Invo26.Galrizo.Invoicing;
 using Invo26.Properties;
 using System.Text;
 using System.Windows.Forms;
-using static Invo26.CertificateConfigurator;
 
 namespace Invo26
 {
@@ -15,7 +13,7 @@ namespace Invo26
         const int m = 5;
         public FrmMain()
         {
-            InitializeComponet();
+            InitializeComponent();
             // The Progress instance is created here on the UI thread, so it captures the UI
             // SynchronizationContext and every Report from a worker thread runs UpdateStatus on
             // the UI thread.

@@ -11,6 +11,7 @@ internal class Notif
     /// </summary>
     public static string MsgErr { set => _MsgErr(value); }
     public static string MsgInf { set => _MsgInf(value); }
+    public static bool oc => VL.o;
 
     // Static version of MsgErr and MsgInf
     static void _MsgErr(string value)

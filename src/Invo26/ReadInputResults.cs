@@ -7,11 +7,11 @@ namespace Invo26;
 internal class ReadInputResults
 {
     public ReadInputResults() { }
-    public ReadInputResults(bool isSuccess, string message, List<InvoiceModel> invoices)
+    public ReadInputResults(bool isSuccess, string message, List<InvoiceModel>? invoices = null)
     {
         IsSuccess = isSuccess;
         Message = message;
-        Invoices = invoices;
+        Invoices = invoices ?? [];
     }
 
     public bool IsSuccess { get; set; } = false;

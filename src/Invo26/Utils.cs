@@ -91,9 +91,9 @@ namespace Invo26
                 res[--pos] = (char)('A' + col % 26);
                 col /= 26;
             }
-            return new string(res[pos..]) + row;
+            return res[pos..].ToString() + row;
         }
-        public static string ChkMark(bool condition) => condition ? @"✓" : @"✗";
+        public static string ChkMark(this bool condition) => condition ? @"✓" : @"✗";
         public static string FormatCurrency(decimal amount, string currency = @"VND")
         {
             return currency.ToUpper() switch
@@ -217,6 +217,30 @@ namespace Invo26
                 return Encoding.UTF8.GetString(raw);
             }
             catch { return string.Empty; }
+        }
+        /// <summary>
+        /// The board serial that the system reports: WMI on Windows; elsewhere the board serial
+        /// the OS exposes, else its machine id. Empty when there is none.
+        /// </summary>
+        public static string GetMainboardSerial()
+        {
+            try
+            {
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    using var searcher = new System.Management.ManagementObjectSearcher(@"SELECT SerialNumber FROM Win32_BaseBoard");
+                    foreach (var board in searcher.Get())
+                        return board[@"SerialNumber"]?.ToString()?.Trim() ?? string.Empty;
+                    return string.Empty;
+                }
+                foreach (string path in new[] { @"/sys/class/dmi/id/board_serial", @"/etc/machine-id" })
+                {
+                    string serial = File.Exists(path) ? File.ReadAllText(path).Trim() : string.Empty;
+                    if (serial != string.Empty) return serial;
+                }
+            }
+            catch { }
+            return string.Empty;
         }
         public static bool HasConnection()
         {

@@ -1,9 +1,0 @@
-namespace Invo26;
-
-internal class XmlInvoicesData
-{
-    public XmlInvoicesData()
-    {
-
-    }
-}
