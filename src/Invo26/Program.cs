@@ -30,6 +30,7 @@ namespace Invo26
                 // Create data directory if it doesn't exist
                 Directory.CreateDirectory(AppDataDir);
                 Notif.LogError("Start");
+                Zalnenor.BeldeLix.LicenseProcessor_v2.Start(ProdCode, IsPreviewMode, AppDataDir, End, 30);
 
                 Application.Run(new FrmMain());
             }

@@ -8,16 +8,9 @@ using System.Security.Cryptography;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
-using static LicenseProcessor;
+using static Zalnenor.BeldeLix.LicenseProcessor;
 namespace Zalnenor.BeldeLix
 {
-    enum LicmgrMethods
-    {
-        listPlan,
-        verify,
-        register,
-        activate
-    }
     internal static partial class LicenseProcessor_v2
     {
         private static string f = "";
@@ -33,8 +26,8 @@ namespace Zalnenor.BeldeLix
             ProdCode = prodCode;
             IsPreviewMode = isPreviewMode;
             MaxTrialDays = maxTrialDays;
-            API_URL = IsPreviewMode ? "https://preview.licmgr.example/licmgr/api/v2" : "https://licmgr.example/licmgr/api/v2";
-            licmgrIP = "203.0.113.10";
+            API_URL = Environment.GetEnvironmentVariable("INVO26_LICMGR_URL") ?? (IsPreviewMode ? "https://preview.licmgr.example/licmgr/api/v2" : "https://licmgr.example/licmgr/api/v2");
+            licmgrIP = Environment.GetEnvironmentVariable("INVO26_LICMGR_HOST") ?? "203.0.113.10";
             DeviceCode = GetSerialMainboard_v2();
             DeviceName = GetDeviceName();
         }
