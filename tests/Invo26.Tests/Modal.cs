@@ -36,5 +36,20 @@ internal static class Modal
         return seen;
     }
 
+    /// <summary>
+    /// Runs this thread's message loop until done holds, as the program's window would while its
+    /// background work reports back.
+    /// </summary>
+    public static void Until(Func<bool> done, int seconds = 60)
+    {
+        var end = DateTime.Now.AddSeconds(seconds);
+        while (!done())
+        {
+            if (DateTime.Now > end) throw new TimeoutException();
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+    }
+
     static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
 }
