@@ -20,7 +20,7 @@ public class InvoicesTests
     /// An input file as FrmCreateInputFile makes it, with two receivables, filled with rows of
     /// (buyer, address, [CCCD,] quantity, price, quantity, price).
     /// </summary>
-    static string InputFile(ExcelInputTemplates version, params object[][] rows)
+    internal static string InputFile(ExcelInputTemplates version, params object[][] rows)
     {
         string path = TempFile(".xlsx");
         var info = ExcelInputTemplateList.Single(t => t.Value == version);
@@ -54,14 +54,14 @@ public class InvoicesTests
         return path;
     }
 
-    static object[][] TwoBuyers(bool cccd) => cccd
+    internal static object[][] TwoBuyers(bool cccd) => cccd
         ? [["Nguyễn Văn An", "Hà Nội", "001090000001", 1, 2000000, 20, 30000], ["Trần Thị Bình", "Huế", "001090000002", 2, 1500000, null!, null!]]
         : [["Nguyễn Văn An", "Hà Nội", 1, 2000000, 20, 30000], ["Trần Thị Bình", "Huế", 2, 1500000, null!, null!]];
 
     /// <summary>
     /// Opens the file in the Invoices tab as a user does: choose the file, then its sheet.
     /// </summary>
-    static FrmMain OpenInMainWindow(string path)
+    internal static FrmMain OpenInMainWindow(string path)
     {
         var frm = new FrmMain();
         _ = frm.Handle;

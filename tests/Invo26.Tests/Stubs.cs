@@ -29,7 +29,8 @@ internal static class Stubs
     }
 
     /// <summary>
-    /// The port of the stand-in whose script is stubs/NAME/server.py.
+    /// The port of the stand-in whose script is stubs/NAME/server.py, started with a fresh state
+    /// file of its own.
     /// </summary>
     public static int Start(string name)
     {
@@ -37,7 +38,7 @@ internal static class Stubs
         {
             if (ports.TryGetValue(name, out int known)) return known;
             int port = FreePort();
-            var p = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Root, "stubs", name, "server.py")}\" {port}") { UseShellExecute = false })!;
+            var p = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Root, "stubs", name, "server.py")}\" {port} \"{Path.GetTempFileName()}\"") { UseShellExecute = false })!;
             AppDomain.CurrentDomain.ProcessExit += (_, _) => { try { p.Kill(); } catch { } };
             for (int i = 0; i < 100; i++)
             {
@@ -49,4 +50,6 @@ internal static class Stubs
     }
 
     public static string LicmgrUrl => $"http://localhost:{Start("licmgr")}/licmgr/api/v2";
+
+    public static string InvoiceServiceUrl => $"https://localhost:{Start("invoice-service")}/publishservice.asmx";
 }
