@@ -474,7 +474,8 @@ namespace Invo26
             // does nothing when they exist.
             CreateOutputFolders();
             bool isSuccess = true;
-            if (DlConfig.SaveHtml && !SaveToHtml(Path.Combine(TempFolder, fileName + ".html"), content))
+            // Finish copies the saved view for XML as well as for HTML.
+            if ((DlConfig.SaveHtml || DlConfig.SaveXML) && !SaveToHtml(Path.Combine(TempFolder, fileName + ".html"), content))
             {
                 isSuccess = false;
             }

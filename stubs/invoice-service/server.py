@@ -5,6 +5,9 @@ SOAP 1.1 over HTTPS at /publishservice.asmx: ImportInvByPattern checks both acco
 data.json (ERR:1), parses the batch (ERR:3), checks the pattern and serial (ERR:20), refuses a key it
 already issued (ERR:13), else numbers each invoice in turn and answers OK:pattern;serial-key_no,...
 What it issued is kept in STATE (a JSON file) across restarts.
+The portal, /portalservice.asmx, serves what was issued to the web-service account:
+listInvFromNoToNo answers the list of invToken (pattern;serial;no) in a range, and getInvViewNoPay
+an invoice's view as XHTML; a wrong web-service account gets ERR:1 from the list and nothing else.
 Start: stubs/invoice-service/start [PORT] [STATE]  (makes and trusts the localhost certificate first).
 """
 import json
@@ -78,6 +81,45 @@ def import_inv(state, args):
     return f'OK:{pattern};{serial}-' + ','.join(issued)
 
 
+def ws_account(args):
+    return next((a for a in load(DATA, {'accounts': []})['accounts']
+                 if a['wsUsername'] == args.get('userName') and a['wsPassword'] == args.get('userPass')), None)
+
+
+def list_inv(state, args):
+    account = ws_account(args)
+    if account is None:
+        return 'ERR:1'
+    try:
+        low, high = int(args.get('invFromNo', '')), int(args.get('invToNo', ''))
+    except ValueError:
+        return 'ERR:3'
+    found = sorted((i for i in state['issued'] if i['taxCode'] == account['taxCode'] and i['pattern'] == args.get('invPattern')
+                    and i['serial'] == args.get('invSerial') and low <= i['no'] <= high), key=lambda i: i['no'])
+    return '<Data>' + ''.join(f'<Item><index>{n}</index><invToken>{escape(i["pattern"])};{escape(i["serial"])};{i["no"]}</invToken>'
+                              f'<fkey>{escape(i["key"])}</fkey></Item>' for n, i in enumerate(found, 1)) + '</Data>'
+
+
+def view_inv(state, args):
+    account = ws_account(args)
+    token = args.get('invToken', '').split(';')
+    inv = next((i for i in state['issued'] if account and i['taxCode'] == account['taxCode']
+                and [i['pattern'], i['serial'], str(i['no'])] == token), None)
+    if inv is None:
+        return ''
+    x = ET.fromstring(inv['invoice'])
+    rows = ''.join(f'<tr><td>{n}</td><td>{escape(p.findtext("ProdName") or "")}</td><td>{escape(p.findtext("ProdUnit") or "")}</td>'
+                   f'<td>{p.findtext("ProdQuantity")}</td><td>{p.findtext("ProdPrice")}</td><td>{p.findtext("VATRate")}</td>'
+                   f'<td>{p.findtext("Amount")}</td></tr>' for n, p in enumerate(x.iter('Product'), 1))
+    return ('<!DOCTYPE html><html xmlns="http://www.w3.org/1999/xhtml"><head><meta charset="utf-8"/>'
+            f'<title>{escape(inv["serial"])} {inv["no"]}</title></head><body>'
+            f'<h1>HÓA ĐƠN GIÁ TRỊ GIA TĂNG</h1><p>Mẫu số: {escape(inv["pattern"])} - Ký hiệu: {escape(inv["serial"])} - Số: {inv["no"]}</p>'
+            f'<p>Người mua: {escape(x.findtext("Buyer") or "")}</p><p>Địa chỉ: {escape(x.findtext("CusAddress") or "")}</p>'
+            '<table border="1"><tr><th>STT</th><th>Tên hàng</th><th>ĐVT</th><th>Số lượng</th><th>Đơn giá</th><th>Thuế suất</th><th>Thành tiền</th></tr>'
+            f'{rows}</table><p>Tổng cộng: {x.findtext("Amount")}</p><p>Bằng chữ: {escape(x.findtext("AmountInWords") or "")}</p>'
+            '</body></html>')
+
+
 class Handler(BaseHTTPRequestHandler):
     def do_POST(self):
         body = self.rfile.read(int(self.headers.get('Content-Length') or 0))
@@ -93,6 +135,11 @@ class Handler(BaseHTTPRequestHandler):
                 with open(self.server.state_path, 'w', encoding='utf-8') as f:
                     json.dump(state, f, ensure_ascii=False)
             return self.reply(soap_reply(op, result))
+        portal = {'listInvFromNoToNo': list_inv, 'getInvViewNoPay': view_inv}
+        if path == '/portalservice.asmx' and op in portal:
+            with lock:
+                state = load(self.server.state_path, {'issued': []})
+            return self.reply(soap_reply(op, portal[op](state, args)))
         self.send_error(404)
 
     def reply(self, text):
