@@ -175,7 +175,8 @@ internal static class Updater
     /// </summary>
     public static async Task<(bool success, string msg, VersionInfo? versionInfo)> GetLastVersion(string url)
     {
-        var (success, html, error) = await GetHtmlAsync(url);
+        // INVO26_UPDATE_URL points the check at another download page, such as a stand-in.
+        var (success, html, error) = await GetHtmlAsync(Environment.GetEnvironmentVariable("INVO26_UPDATE_URL") ?? url);
         if (!success)
         {
             return (false, error!, null);

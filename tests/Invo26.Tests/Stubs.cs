@@ -32,20 +32,25 @@ internal static class Stubs
     /// The port of the stand-in whose script is stubs/NAME/server.py, started with a fresh state
     /// file of its own.
     /// </summary>
-    public static int Start(string name)
+    public static int Start(string name) => Start(name, Path.GetTempFileName(), name);
+
+    /// <summary>
+    /// The port of a stand-in started with the data or state file given, once per key.
+    /// </summary>
+    public static int Start(string name, string file, string key)
     {
         lock (ports)
         {
-            if (ports.TryGetValue(name, out int known)) return known;
+            if (ports.TryGetValue(key, out int known)) return known;
             int port = FreePort();
-            var p = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Root, "stubs", name, "server.py")}\" {port} \"{Path.GetTempFileName()}\"") { UseShellExecute = false })!;
+            var p = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Root, "stubs", name, "server.py")}\" {port} \"{file}\"") { UseShellExecute = false })!;
             AppDomain.CurrentDomain.ProcessExit += (_, _) => { try { p.Kill(); } catch { } };
             for (int i = 0; i < 100; i++)
             {
                 try { using var c = new TcpClient("localhost", port); break; }
                 catch { Thread.Sleep(100); }
             }
-            return ports[name] = port;
+            return ports[key] = port;
         }
     }
 
