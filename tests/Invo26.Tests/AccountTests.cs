@@ -5,7 +5,7 @@ namespace Invo26.Tests;
 
 public class AccountTests
 {
-    static AccConfig Profile(string name, bool isDefault = false) => new()
+    internal static AccConfig Profile(string name, bool isDefault = false) => new()
     {
         Name = name, IsDefaultProfile = isDefault, TaxCode = "0101234567", Url = Stubs.InvoiceServiceUrl,
         AccUsername = "0101234567-admin", AccPassword = "Admin@123", WsUsername = "0101234567-ws", WsPassword = "Ws@123",

@@ -4,11 +4,12 @@ namespace Invo26.Tests;
 
 public class DownloadTests
 {
-    static AccConfig Profile() => new()
+    static AccConfig Profile()
     {
-        Name = "Tải", TaxCode = "0101234567", Url = Stubs.InvoiceServiceUrl, AccUsername = "0101234567-admin", AccPassword = "Admin@123",
-        WsUsername = "0101234567-ws", WsPassword = "Ws@123", InvSerial = "C26TBB", InvPattern = "2/001",
-    };
+        var profile = AccountTests.Profile("Tải");
+        (profile.InvSerial, profile.InvPattern) = ("C26TBB", "2/001");
+        return profile;
+    }
 
     /// <summary>
     /// Three invoices issued once per run by the stand-in under 2/001 C26TBB, numbered 1 to 3.
