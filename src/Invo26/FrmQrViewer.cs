@@ -11,7 +11,7 @@ namespace Invo26
         public FrmQrViewer()
         {
             picQR = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, BackColor = Color.White };
-            lnkLink = new LinkLabel { Dock = DockStyle.Bottom, Height = 30, TextAlign = ContentAlignment.MiddleCenter };
+            lnkLink = new LinkLabel { Dock = DockStyle.Bottom, Height = 30 };
             lnkLink.LinkClicked += (s, e) => Utils.OpenLink(lnkLink.Text);
             Controls.Add(picQR);
             Controls.Add(lnkLink);
