@@ -1250,7 +1250,7 @@ namespace Invo26
             txtAboutContent.BackColor = System.Drawing.Color.White;
             txtAboutContent.BorderStyle = System.Windows.Forms.BorderStyle.None;
             txtAboutContent.Dock = System.Windows.Forms.DockStyle.Fill;
-            txtAboutContent.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+            txtAboutContent.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             txtAboutContent.Location = new System.Drawing.Point(8, 8);
             txtAboutContent.Name = "txtAboutContent";
             txtAboutContent.ReadOnly = true;

@@ -86,6 +86,20 @@ public class DownloadTests
     }
 
     [Fact]
+    public void AboutTabOpensAfterAPdfDownload()
+    {
+        using var frm = DownloadTab();
+        var tabs = frm.Get<TabControl>("tabMain");
+        tabs.SelectedTab = frm.Get<TabPage>("tabDownloadInvoice");
+        Formats(frm, pdf: true, html: false, xml: false);
+        Assert.Contains("Đã tải thành công 3/3 hóa đơn.", Download(frm, 1, 3).results);
+        tabs.SelectedTab = frm.Get<TabPage>("tabAbout");
+        Application.DoEvents();
+        Assert.True(frm.Visible);
+        Assert.StartsWith("Giới thiệu", frm.Get<RichTextBox>("txtAboutContent").Text);
+    }
+
+    [Fact]
     public void SeparatePdfsHtmlAndXmlInAFolderPerInvoice()
     {
         using var frm = DownloadTab();
