@@ -392,8 +392,8 @@ namespace Invo26
                 {
                     if (!(checkProd = IsValidProduct(p)).Item1)
                     {
-                        errors.Add($"Sản phẩm thứ {row - startRow + 1} của hóa đơn thứ {invNo} không hợp lệ: {checkProd.Item2}");
-                        Notif.LogError($"Sản phẩm thứ {row - startRow + 1} của hóa đơn thứ {invNo} không hợp lệ: {checkProd.Item2}");
+                        errors.Add($"Sản phẩm thứ {products.IndexOf(p) + 1} của hóa đơn thứ {invNo} không hợp lệ: {checkProd.Item2}");
+                        Notif.LogError($"Sản phẩm thứ {products.IndexOf(p) + 1} của hóa đơn thứ {invNo} không hợp lệ: {checkProd.Item2}");
                         continue;
                     }
 

@@ -362,7 +362,7 @@ namespace Invo26
             // 
             saveFileDialog.DefaultExt = "xlsx";
             saveFileDialog.FileName = "Invo26_input";
-            saveFileDialog.Filter = "Excel Workbook|.xlsx";
+            saveFileDialog.Filter = "Excel Workbook|*.xlsx";
             saveFileDialog.Title = "Chọn nơi lưu file mẫu nhập dữ liệu";
             // 
             // lblVersion

@@ -177,8 +177,10 @@ namespace Invo26
         {
             int num = lstReceivables.Items.Count;
             // The default name is numbered from the current count, so the fourth item added
-            // becomes "Khoản thu 4".
-            lstReceivables.Items.Add(new ReceivableModel($"Khoản thu {num + 1}", 0, $"Đơn vị", 0, -1, 0));
+            // becomes "Khoản thu 4", or the next number that no item holds yet.
+            int no = num + 1;
+            while (lstReceivables.Items.OfType<ReceivableModel>().Any(item => item.Ten.Equals($"Khoản thu {no}", StringComparison.OrdinalIgnoreCase))) no++;
+            lstReceivables.Items.Add(new ReceivableModel($"Khoản thu {no}", 0, $"Đơn vị", 0, -1, 0));
             lstReceivables.SelectedIndex = num;
 
             Status = "Đã tạo khoản thu mới";

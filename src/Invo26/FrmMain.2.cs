@@ -22,6 +22,8 @@ namespace Invo26
         private void ReadData()
         {
             EnableForm = false;
+            readInputResults = null;
+            xmlResults = null;
             ExcelReader.ReadInputData(progress, 5, 60)
                 .ContinueWith(t =>
                 {
@@ -67,8 +69,15 @@ namespace Invo26
                                     // summary report is shown as the final detail.
                                     UpdateStatus(0, "", SummaryReport);
                                 }
+                                else
+                                {
+                                    Notif.LogError("CreateXml error", txml.Exception);
+                                    UpdateStatus(0, $"Không tạo được xml hóa đơn!", "Không tạo được xml hóa đơn!");
+                                    Notif.MsgErr = "Không tạo được xml hóa đơn!";
+                                }
+                                // The form stays blocked until the XML run has ended.
+                                EnableForm = true;
                             });
-                        EnableForm = true;
                     }
                     else if (t.IsCompleted)
                     {
@@ -107,9 +116,9 @@ namespace Invo26
             {
                 UpdateStatus(0, $"Không mở được sheet", $"Không mở được sheet: {openSheetError}");
                 Notif.MsgErr = $"Có lỗi khi mở sheet:\n{openSheetError}";
+                // On success ReadData re-enables the form when its run ends.
+                EnableForm = true;
             }
-
-            EnableForm = true;
         }
 
         private async void lnkRefreshData_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -169,10 +178,9 @@ namespace Invo26
             xmlResults = null;
             // Items were cleared, so SelectedIndex is -1 here and this assignment always raises
             // SelectedIndexChanged. That handler reopens the sheet and reads the data again. Old
-            // results are dropped first so nothing stale remains if that read fails.
+            // results are dropped first so nothing stale remains if that read fails. That handler
+            // re-enables the form once its read has ended.
             cbbDataSheet.SelectedIndex = fromIndex;
-
-            EnableForm = true;
         }
 
         #endregion
@@ -230,8 +238,9 @@ namespace Invo26
             {
                 Invoke(new System.Windows.Forms.MethodInvoker(() =>
                 {
-                    ShowProfile(profile);
+                    ShowProfile(profile, alert);
                 }));
+                return;
             }
 
             // A null profile blanks every field, including the download pattern and serial.

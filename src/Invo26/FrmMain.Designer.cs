@@ -70,6 +70,12 @@ namespace Invo26
                                 dlinv(dlConfig, dlInvProgress);
                             }
                         }
+                        else
+                        {
+                            Notif.LogError("wkConfigError", t.Exception);
+                            Notif.MsgErr = $"Có lỗi khi tải hóa đơn. Hãy thử lại.";
+                            EnableForm = true;
+                        }
                     });
                 }
                 else
@@ -80,6 +86,7 @@ namespace Invo26
             catch (Exception ex)
             {
                 Notif.LogError("uploadError", ex); Notif.MsgErr = ex.Message;
+                EnableForm = true;
             }
         }
         void dlinv(DownloadInvoicesConfigModel dlConfig, IProgress<(int, string, string)> dlInvProgress)
@@ -93,6 +100,11 @@ namespace Invo26
                         UpdateDownloadStatus(0, "Hoàn thành tải hóa đơn", r.Message);
                     else
                         UpdateDownloadStatus(0, "Lỗi tải tải hóa đơn", r.Message);
+                }
+                else
+                {
+                    Notif.LogError("downloadError", t.Exception);
+                    UpdateDownloadStatus(0, "Lỗi tải tải hóa đơn", "Có lỗi khi tải hóa đơn. Hãy thử lại.");
                 }
                 if (t.IsCompleted) EnableForm = true;
             });

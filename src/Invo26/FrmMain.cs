@@ -51,6 +51,7 @@ namespace Invo26
                             progressBar.Value = value < 100 ? value : 100;
                             progressBar.Visible = value > 0;
                         }));
+                        return;
                     }
                     progressBar.Value = value < 100 ? value : 100;
                     progressBar.Visible = value > 0;
@@ -90,6 +91,7 @@ namespace Invo26
                 if (InvokeRequired)
                 {
                     Invoke(new MethodInvoker(() => Status = value));
+                    return;
                 }
                 lblStatus.Text = value;
             }

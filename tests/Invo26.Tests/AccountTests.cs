@@ -190,5 +190,17 @@ public class AccountTests
 
         var (again, _) = Upload(Profile("A"), frm);
         Assert.Contains("Lỗi: Danh sách hóa đơn tồn tại hóa đơn trùng Fkey.", again);
+
+        // A file read with errors after it leaves none of the earlier file's XML to upload.
+        string bad = InvoicesTests.InputFile(Invo26.ExcelProcessor.ExcelInputTemplates.Input_v3, ["An", null!, 1, 1000, null!, null!]);
+        var (sheets, tab) = (frm.Get<ComboBox>("cbbDataSheet"), frm.Get<TabPage>("tabInvoices"));
+        Modal.Answer(() =>
+        {
+            frm.Fire("btnSelectDataFile_Click");
+            Modal.Until(() => sheets.Items.Count > 0 && tab.Enabled);
+            sheets.SelectedIndex = 0;
+            Modal.Until(() => tab.Enabled);
+        }, s => s.StartsWith("Lỗi") ? DialogResult.OK : bad);
+        Assert.Equal(["Lỗi: Không có dữ liệu XML hóa đơn"], Modal.Answer(() => frm.Fire("btnUpload_Click")));
     }
 }

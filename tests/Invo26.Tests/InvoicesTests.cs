@@ -59,21 +59,37 @@ public class InvoicesTests
         : [["Nguyễn Văn An", "Hà Nội", 1, 2000000, 20, 30000], ["Trần Thị Bình", "Huế", 2, 1500000, null!, null!]];
 
     /// <summary>
-    /// Opens the file in the Invoices tab as a user does: choose the file, then its sheet.
+    /// Opens the file in the Invoices tab as a user does: choose the file, then its sheet. The
+    /// tab stays blocked from the choice of the sheet until its report is out.
     /// </summary>
     internal static FrmMain OpenInMainWindow(string path)
     {
         var frm = new FrmMain();
         _ = frm.Handle;
         var sheets = frm.Get<ComboBox>("cbbDataSheet");
+        var tab = frm.Get<TabPage>("tabInvoices");
         Modal.Answer(() =>
         {
             frm.Fire("btnSelectDataFile_Click");
-            Modal.Until(() => sheets.Items.Count > 0);
+            Modal.Until(() => sheets.Items.Count > 0 && tab.Enabled);
+            var linesWhileEnabled = LinesWhileEnabled(frm);
             sheets.SelectedIndex = 0;
             Modal.Until(() => frm.Get<RichTextBox>("rtbResults").Text.Contains("Kết quả kiểm tra"));
+            Assert.Empty(linesWhileEnabled);
+            Modal.Until(() => tab.Enabled);
         }, _ => path);
         return frm;
+    }
+
+    /// <summary>
+    /// The lines written to the Invoices tab's results while the tab can be used.
+    /// </summary>
+    static List<string> LinesWhileEnabled(FrmMain frm)
+    {
+        var lines = new List<string>();
+        var rtb = frm.Get<RichTextBox>("rtbResults");
+        rtb.TextChanged += (_, _) => { if (frm.Get<TabPage>("tabInvoices").Enabled) lines.Add(rtb.Text.TrimEnd().Split('\n').Last()); };
+        return lines;
     }
 
     [Theory]
@@ -191,11 +207,13 @@ public class InvoicesTests
         var rtb = frm.Get<RichTextBox>("rtbResults");
         using (var wb = new XLWorkbook(path)) { wb.Worksheet(1).Cell("B5").Value = "Lê Văn Cường"; wb.Save(); }
         rtb.Clear();
+        var linesWhileEnabled = LinesWhileEnabled(frm);
         Modal.Answer(() =>
         {
             frm.Call("lnkRefreshData_LinkClicked", frm, null);
             Modal.Until(() => rtb.Text.Contains("Kết quả kiểm tra"));
         });
+        Assert.Empty(linesWhileEnabled);
         Assert.Equal("Lê Văn Cường", frm.Get<ReadInputResults>("readInputResults").Invoices[1].Buyer);
 
         using (var wb = new XLWorkbook(path)) { wb.AddWorksheet("Mới").Position = 1; wb.Save(); }
