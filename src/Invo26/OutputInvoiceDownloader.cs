@@ -315,7 +315,7 @@ namespace Invo26
                 // The bar therefore advances once per attempted token.
                 Progress<(bool success, string message, string data)> dlInvProgress = new((p) =>
                 {
-                    if (p.success) ++countInvProcessed;
+                    if (p.success) Interlocked.Increment(ref countInvProcessed);
                     progress.Report((
                         percentStart: (int)(dlPercentStart + percentPerInv * countInvProcessed),
                         message: p.message,
@@ -337,7 +337,7 @@ namespace Invo26
                     int countInvFkeyError = lstRetry.Count;
                     // Restarts the progress count from the number already saved, so retries
                     // continue the bar from there.
-                    countInvProcessed = Results.InvoicesCount + 1;
+                    countInvProcessed = Results.InvoicesCount;
                     progress.Report((
                         percentStart: 85,
                         message: $"Đang thử lại {countInvFkeyError} hóa đơn lỗi",
@@ -373,7 +373,7 @@ namespace Invo26
         /// </summary>
         private static string CallWebservice_ListInvFromNoToNo(string link, int fromNo, int toNo)
         {
-            WebClient httpReq = new WebClient();
+            using WebClient httpReq = new WebClient();
             httpReq.Headers.Add("SOAPAction", "\"http://tempuri.org/listInvFromNoToNo\"");
             httpReq.Headers.Add("Content-Type", "text/xml; charset=utf-8");
 
@@ -435,10 +435,11 @@ namespace Invo26
                     {
                         invToken = lst10InvToken[i];
                         msg = callWebservice_GetInvViewNoPay(link, lst10InvToken[i]);
-                        // Repeats while the service answers "ERR:1", with no limit on attempts.
-                        while (String.Equals(msg, "ERR:1"))
+                        // Repeats while the service answers "ERR:1", up to 20 calls in total as the
+                        // listing does. A last "ERR:1" counts as not downloaded.
+                        for (int repeatTimes = 1; String.Equals(msg, "ERR:1") && repeatTimes < 20; repeatTimes++)
                             msg = callWebservice_GetInvViewNoPay(link, lst10InvToken[i]);
-                        if (msg == null)
+                        if (msg == null || String.Equals(msg, "ERR:1"))
                         {
                             dlInvProgress.Report((true, "Không tải được " + lst10InvToken[i], ""));
                             SafeAddToList(Results.Errors, (lst10InvToken[i], "tải không thành công"));
@@ -453,7 +454,7 @@ namespace Invo26
                             continue;
                         }
                         dlInvProgress.Report((true, "Đã tải " + lst10InvToken[i], ""));
-                        Results.InvoicesCount++;
+                        lock (Results) { Results.InvoicesCount++; }
                     }
                     catch (Exception ex)
                     {
@@ -467,7 +468,7 @@ namespace Invo26
 
         private static string callWebservice_GetInvViewNoPay(string link, string invToken)
         {
-            WebClient httpReq = new WebClient();
+            using WebClient httpReq = new WebClient();
             httpReq.Headers.Add("SOAPAction", "\"http://tempuri.org/getInvViewNoPay\"");
             httpReq.Headers.Add("Content-Type", "text/xml; charset=utf-8");
 

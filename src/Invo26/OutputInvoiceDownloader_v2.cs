@@ -4,6 +4,7 @@ using PdfSharpCore.Pdf;
 using PdfSharpCore.Pdf.IO;
 using System.IO;
 using System.Net;
+using System.Security;
 using System.Threading;
 using System.Xml;
 using static Zalnenor.Wkhtmltopdf.WkWorking;
@@ -149,7 +150,7 @@ namespace Invo26
                 int countInvProcessed = 0;
                 var dlInvProgress = new Progress<(bool increaseCount, string state, string message)>(p =>
                 {
-                    if (p.increaseCount) countInvProcessed++;
+                    if (p.increaseCount) Interlocked.Increment(ref countInvProcessed);
                     progress.Report(((int)(dlPercentStart + percentPerInv * countInvProcessed), p.state, p.message));
                 });
                 var dlInvLink = Utils.CreateURL(DlConfig.Domain, "/portalservice.asmx?op=getInvViewNoPay"); 
@@ -172,7 +173,7 @@ namespace Invo26
                     var lstInvErr = Results.ListInvFkeyError;
                     // Restarts the progress count from the number saved so far, so the bar stays
                     // at the success count instead of adding the retried invoices again.
-                    countInvProcessed = Results.InvoicesCount + 1;
+                    countInvProcessed = Results.InvoicesCount;
                     progress.Report((85, $"Đang thử lại {lstInvErr.Count} hóa đơn lỗi", $"Có {lstInvErr.Count} hóa đơn bị lỗi, đang thử lại lần {retryCount}"));
                     Results.Errors.Clear();
                     idxInvToken = -1;
@@ -185,7 +186,7 @@ namespace Invo26
                 for (int retryCount = 1; retryCount < 3 && Results.ErrorsCount > 0; retryCount++)
                 {
                     var lstInvErr = Results.ListInvFkeyError;
-                    countInvProcessed = Results.InvoicesCount + 1;
+                    countInvProcessed = Results.InvoicesCount;
                     progress.Report((85, $"Đang thử lại {lstInvErr.Count} hóa đơn lỗi", $"Có {lstInvErr.Count} hóa đơn bị lỗi, đang thử lại lần {retryCount}"));
                     Results.Errors.Clear();
                     idxInvToken = -1;
@@ -339,13 +340,13 @@ namespace Invo26
         }
         static string CallWebservice_ListInvFromNoToNo(string link, int fromNo, int toNo)
         {
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
             client.Headers.Add("SOAPAction", "\"http://tempuri.org/listInvFromNoToNo\"");
             client.Headers.Add("Content-Type", "text/xml; charset=utf-8");
 
             string body = PostWS(@"<listInvFromNoToNo xmlns='http://tempuri.org/'><invFromNo>" + fromNo.ToString()
-                                + @"</invFromNo><invToNo>" + toNo.ToString() + @"</invToNo><invPattern>" + DlConfig.InvPattern
-                                + @"</invPattern><invSerial>" + DlConfig.InvSerial + @"</invSerial><userName>" + DlConfig.WsUsername + @"</userName><userPass>" + DlConfig.WsPassword
+                                + @"</invFromNo><invToNo>" + toNo.ToString() + @"</invToNo><invPattern>" + SecurityElement.Escape(DlConfig.InvPattern)
+                                + @"</invPattern><invSerial>" + SecurityElement.Escape(DlConfig.InvSerial) + @"</invSerial><userName>" + SecurityElement.Escape(DlConfig.WsUsername) + @"</userName><userPass>" + SecurityElement.Escape(DlConfig.WsPassword)
                                 + @"</userPass></listInvFromNoToNo>");
             byte[] dataBody = System.Text.Encoding.UTF8.GetBytes(body);
 
@@ -384,19 +385,24 @@ namespace Invo26
                 int last = lstInvToken.Count - 1;
                 while (idxInvToken < last)
                 {
-                    string fKey = lstInvToken[++idxInvToken];
+                    // Each worker takes its own index, so no token is taken twice or past the end.
+                    int idx = Interlocked.Increment(ref idxInvToken);
+                    if (idx > last) break;
+                    string fKey = lstInvToken[idx];
                     
                     string response = "";
                     try
                     {
-                        // Calls again for as long as the service answers "ERR:1". A null or blank
-                        // answer ends the loop and is recorded as a failed download.
+                        // Calls again while the service answers "ERR:1", up to 20 calls as the listing
+                        // does. A null or blank answer, or a last "ERR:1", is recorded as a failed
+                        // download.
+                        int calls = 1;
                         do
                         {
                             response = callWebservice_GetInvViewNoPay(link, fKey);
                         }
-                        while (string.Equals(response, "ERR:1"));
-                        if (string.IsNullOrWhiteSpace(response))
+                        while (string.Equals(response, "ERR:1") && calls++ < 20);
+                        if (string.IsNullOrWhiteSpace(response) || string.Equals(response, "ERR:1"))
                         {
                             dlInvProgress.Report((true, "Không tải được " + fKey, ""));
                             SafeAddToList(Results.Errors, (fKey, "tải không thành công"));
@@ -431,12 +437,12 @@ namespace Invo26
         }
         static string callWebservice_GetInvViewNoPay(string link, string invToken)
         {
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
             client.Headers.Add("SOAPAction", "\"http://tempuri.org/getInvViewNoPay\"");
             client.Headers.Add("Content-Type", "text/xml; charset=utf-8");
 
-            string body = PostWS(@"<getInvViewNoPay xmlns='http://tempuri.org/'><invToken>" + invToken
-                                 + @"</invToken><userName>" + DlConfig.WsUsername + @"</userName><userPass>" + DlConfig.WsPassword
+            string body = PostWS(@"<getInvViewNoPay xmlns='http://tempuri.org/'><invToken>" + SecurityElement.Escape(invToken)
+                                 + @"</invToken><userName>" + SecurityElement.Escape(DlConfig.WsUsername) + @"</userName><userPass>" + SecurityElement.Escape(DlConfig.WsPassword)
                                  + @"</userPass></getInvViewNoPay>");
 
             byte[] dataBody = System.Text.Encoding.UTF8.GetBytes(body);

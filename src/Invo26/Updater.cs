@@ -124,7 +124,7 @@ public class VersionInfo
         if (endPos < startPos)      // not found a tag-end
             return (string.Empty, -1);
 
-        return (html[startPos..endPos].Trim(), position += tagE.Length);
+        return (html[startPos..endPos].Trim(), endPos + tagE.Length);
     }
     public override string ToString() => $"Phiên bản: {VersionName};\n" +
         $"Ngày phát hành: {ReleaseDate}\n" +

@@ -153,7 +153,8 @@ namespace Invo26
         public static string GetDomain(string url)
         {
             string domain = url.Trim();
-            domain = domain.StartsWith(@"https://", StringComparison.OrdinalIgnoreCase) ? domain[8..] : domain;
+            domain = domain.StartsWith(@"https://", StringComparison.OrdinalIgnoreCase) ? domain[8..]
+                : domain.StartsWith(@"http://", StringComparison.OrdinalIgnoreCase) ? domain[7..] : domain;
             return domain.Split('/')[0];
         }
         public static string CreateURL(string domain, string q, bool isFromDomain = false)

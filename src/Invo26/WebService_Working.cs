@@ -30,9 +30,10 @@ namespace Invo26
             // returns false; nothing is thrown to the caller.
             return await Task.Run(() =>
             {
-                // This is declared outside the try so the catch can log whatever reply had already
-                // arrived.
+                // These are declared outside the try so the catch can log whatever reply had already
+                // arrived and abort the factory.
                 var responseRaw = "";
+                ChannelFactory<IImportInvByPattern>? factory = null;
                 try
                 {
                     if (_config == null)
@@ -71,7 +72,7 @@ namespace Invo26
                     var endpoint = new EndpointAddress(Utils.CreateURL(_config.Url, "/publishservice.asmx"));
 
                     // Khởi tạo kênh gọi dịch vụ
-                    var factory = new ChannelFactory<IImportInvByPattern>(binding, endpoint);
+                    factory = new ChannelFactory<IImportInvByPattern>(binding, endpoint);
                     var client = factory.CreateChannel();
 
                     // Ép kiểu để lấy quyền điều khiển đóng kết nối (WCF optimization)
@@ -112,6 +113,8 @@ namespace Invo26
                 }
                 catch (Exception ex)
                 {
+                    // Aborting the factory also aborts the channel it made.
+                    factory?.Abort();
                     Notif.MsgErr = $"Có lỗi xảy ra trong quá trình tạo hóa đơn";
                     Notif.LogError($"config = {_config?.ToString(censorSensitive: true)};\n{Utils.GetInnerExMsg(ex)};\nresponse = {responseRaw ?? string.Empty}");
                     progress.Report((0, $"Đã xảy ra lỗi", $"Lỗi trong quá trình tạo hóa đơn."));

@@ -4,10 +4,13 @@ namespace Invo26.Tests;
 
 public class DownloadTests
 {
+    /// <summary>
+    /// The stand-in's second web-service user, whose password holds characters that XML escapes.
+    /// </summary>
     static AccConfig Profile()
     {
         var profile = AccountTests.Profile("Tải");
-        (profile.InvSerial, profile.InvPattern) = ("C26TBB", "2/001");
+        (profile.InvSerial, profile.InvPattern, profile.WsUsername, profile.WsPassword) = ("C26TBB", "2/001", "0101234567-ws2", "Ws&<123");
         return profile;
     }
 
