@@ -25,6 +25,7 @@ namespace Invo26
             {
                 Profiles = [];
                 Notif.LogError(@"Không tìm thấy file config tại " + CfgFilePath);
+                return false;
             }
             try { Profiles = JsonSerializer.Deserialize<List<AccConfig>>(File.ReadAllText(CfgFilePath)) ?? []; }
             catch (Exception ex)

@@ -443,9 +443,8 @@ namespace Invo26
             {
                 bool exportSuccess = exportAll ? Config_Working.ExportProfiles(Config_Working.Profiles, saveFileDialog.FileName) : Config_Working.ExportProfile(Config_Working.SelectedProfile, saveFileDialog.FileName);
                 Status = exportSuccess ? $"Đã xuất cấu hình thành công" : $"Xuất cấu hình không thành công";
+                Utils.OpenFileLocation(saveFileDialog.FileName, false);
             }
-
-            Utils.OpenFileLocation(saveFileDialog.FileName, false);
         }
 
         private void btnImportConfig_Click(object sender, EventArgs e)
