@@ -37,17 +37,17 @@ namespace Invo26
         /// Clears state left by the previous run before the new config is applied. TempFolder
         /// points at a relative ".tmp" until CreateOutputFolders sets the real path.
         /// </summary>
-        private static void RST()
+        private static void Reset()
         {
             DlConfig = null;
 
-            TempFolder = Path.Combine(".tmp");
+            TempFolder = ".tmp";
             Results = new();
         }
 
         public static async Task<DownloadOutputInvoicesResults> DownloadOutputInvoices(DownloadInvoicesConfigModel dlConfig, IProgress<(int, string, string)> progress)
         {
-            RST();
+            Reset();
             progress.Report((0, "Tạo thư mục đầu ra", "Đang kiểm tra cấu hình"));
 
             DlConfig = dlConfig;
@@ -81,17 +81,15 @@ namespace Invo26
 
             // Only FromNoToNo has an arm. Any other mode makes the switch expression throw at
             // runtime.
-            DownloadOutputInvoicesResults ret = DlConfig.DownloadMode switch
+            return DlConfig.DownloadMode switch
             {
                 DownloadInvMode.FromNoToNo => await DownloadOutputInvoicesFromNoToNo(progress),
             };
 
-            return ret;
-
 
         }
 
-        private static string TempFolder = Path.Combine(".tmp");
+        private static string TempFolder = ".tmp";
 
         private static bool CreateTempFolder()
         {
@@ -173,11 +171,11 @@ namespace Invo26
         /// Splits the range into blocks of at most 100 numbers. For example, 1..250 gives (1,100),
         /// (101,200), (201,250).
         /// </summary>
-        private static List<(int item1, int item2)> ListArr100(int start, int end)
+        private static List<(int start, int end)> ListArr100(int start, int end)
         {
             if (start > end) (start, end) = (end, start);
 
-            List<(int item1, int item2)> ret = new List<(int, int)>();
+            List<(int start, int end)> ret = new List<(int start, int end)>();
             for (int pointer = start; pointer <= end; pointer += 100)
             {
                 ret.Add((pointer, Math.Min(pointer + 100 - 1, end)));
@@ -198,7 +196,7 @@ namespace Invo26
             int countInvTokens = 0;
             try
             {
-                List<(int item1, int item2)> lstArr100NoToNo = ListArr100(DlConfig.FromNo, DlConfig.ToNo);
+                List<(int start, int end)> lstArr100NoToNo = ListArr100(DlConfig.FromNo, DlConfig.ToNo);
                 int countArr100 = lstArr100NoToNo.Count;
                 List<List<string>> lstArr10Inv = new List<List<string>>(); //10 * 100 = 1000
                 string getListLink = Utils.CreateURL(DlConfig.Domain, "/portalservice.asmx?op=listInvFromNoToNo");
@@ -215,22 +213,22 @@ namespace Invo26
                         data: ""
                     ));
 
-                    (int item1, int item2) arr100 = lstArr100NoToNo[i];
+                    (int start, int end) arr100 = lstArr100NoToNo[i];
                     List<string> lstInvPerArr100 = new List<string>();
-                    string invList = CallWebservice_ListInvFromNoToNo(getListLink, arr100.item1, arr100.item2);
+                    string invList = CallWebservice_ListInvFromNoToNo(getListLink, arr100.start, arr100.end);
                     // Calls the service up to 20 times in total while it answers "ERR:1". A final
                     // "ERR:1" is not XML, so LoadXml throws and the listing fails through the
                     // catch below.
                     for (int repeatTimes = 1; String.Equals(invList, "ERR:1") && repeatTimes < 20; repeatTimes++)
-                        invList = CallWebservice_ListInvFromNoToNo(getListLink, arr100.item1, arr100.item2);
+                        invList = CallWebservice_ListInvFromNoToNo(getListLink, arr100.start, arr100.end);
 
 
                     // Null means the call itself failed (HTTP or XML error); empty means the
                     // service returned no text.
                     if (string.IsNullOrEmpty(invList))
                     {
-                        progress.Report((0, "Không lấy được token hóa đơn", "Không lấy được token hóa đơn từ " + arr100.item1.ToString() + " đến " + arr100.item2.ToString()));
-                        return (false, "Không lấy được token hóa đơn từ " + arr100.item1.ToString() + " đến " + arr100.item2.ToString(), 0, null);
+                        progress.Report((0, "Không lấy được token hóa đơn", "Không lấy được token hóa đơn từ " + arr100.start.ToString() + " đến " + arr100.end.ToString()));
+                        return (false, "Không lấy được token hóa đơn từ " + arr100.start.ToString() + " đến " + arr100.end.ToString(), 0, null);
                     }
 
 
@@ -299,17 +297,16 @@ namespace Invo26
                     return DownloadOutputInvoicesResults.ErrorResult("Không tìm thấy hóa đơn thỏa mãn");
                 }
 
-                int countInvValues = countInv;
                 progress.Report((
                         dlPercentStart,
-                        $"Đang tải {countInvValues} hóa đơn",
-                        $"Tìm thấy {countInvValues} hóa đơn. Bắt đầu tải..."
+                        $"Đang tải {countInv} hóa đơn",
+                        $"Tìm thấy {countInv} hóa đơn. Bắt đầu tải..."
                     ));
 
-                // countInvValues is at least 1 here because every group holds a token. For
+                // countInv is at least 1 here because every group holds a token. For
                 // example, 140 invoices advance progress by 0.5% each.
-                double percentPerInv = (double)(dlPercentEnd - dlPercentStart) / (countInvValues);
-                Results.LstInvoicesCount = countInvValues;
+                double percentPerInv = (double)(dlPercentEnd - dlPercentStart) / countInv;
+                Results.LstInvoicesCount = countInv;
                 int countInvProcessed = 0;
                 // Every report from the download loop, failed ones included, sends success=true.
                 // The bar therefore advances once per attempted token.
@@ -410,13 +407,12 @@ namespace Invo26
 
         private static string PostWS(string body)
         {
-            string request = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n" +
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n" +
                         "                        <soap:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"\r\n" +
                         "                        xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" \r\n" +
                         "                        xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">\r\n" +
                         "                          <soap:Body>" + body +
                         "</soap:Body></soap:Envelope>";
-            return request;
         }
 
         /// <summary>

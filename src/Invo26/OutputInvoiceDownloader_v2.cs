@@ -19,7 +19,7 @@ namespace Invo26
         #region Temp
         static string _tempFolderPath =  string.Empty;
         /// <summary>
-        /// Built once per run and cached until RST clears it. DlConfig must be set before first use
+        /// Built once per run and cached until Reset clears it. DlConfig must be set before first use
         /// because the name is based on OutputPath.
         /// </summary>
         static string TempFolder 
@@ -51,7 +51,7 @@ namespace Invo26
         /// <summary>
         /// Guards Results.InvoicesCount, which the workers increment concurrently.
         /// </summary>
-        private static  object _invoiceCountIncreamentLock = new object ();
+        private static  object _invoiceCountIncrementLock = new object ();
 
         /// <summary>
         /// Shared cursor into the token list being processed. -1 means nothing has been taken yet,
@@ -76,7 +76,7 @@ namespace Invo26
         /// All state is static, so one run at a time can use it. This clears the previous run's
         /// config, temp path, results and cursor.
         /// </summary>
-        private static void RST()
+        private static void Reset()
         {
             DlConfig = null;
             _tempFolderPath = string.Empty;
@@ -89,7 +89,7 @@ namespace Invo26
         {
             // Must run before anything else, since TempFolder and Results still hold the last
             // run's values.
-            RST();
+            Reset();
             progress.Report((0, "Tạo thư mục đầu ra", "Đang kiểm tra cấu hình"));
             DlConfig = dlConfig;
             if(DlConfig == null)
@@ -418,7 +418,7 @@ namespace Invo26
                             else
                             {
                                 dlInvProgress.Report((true, "Đã tải " + fKey, ""));
-                                lock (_invoiceCountIncreamentLock) { Results.InvoicesCount++; }
+                                lock (_invoiceCountIncrementLock) { Results.InvoicesCount++; }
                                 
                             }
                         }
@@ -526,10 +526,10 @@ namespace Invo26
                 }
                 // A4 with the given margins; the same options are rebuilt below only for the log
                 // text.
-                var isSuccess = HtmlFileToPdf(htmlPath, path, PaperOptions("A4", "15mm", "10mm", "10mm", "10mm"));
-                if (!isSuccess.Item1)
+                var (success, message) = HtmlFileToPdf(htmlPath, path, PaperOptions("A4", "15mm", "10mm", "10mm", "10mm"));
+                if (!success)
                 {
-                    Notif.LogError( $"HtmlFileToPdf({htmlPath}, {path}, {PaperOptions("A4", "15mm", "10mm", "10mm", "10mm")}) error: {isSuccess.Item2}");
+                    Notif.LogError( $"HtmlFileToPdf({htmlPath}, {path}, {PaperOptions("A4", "15mm", "10mm", "10mm", "10mm")}) error: {message}");
                     return false;
                 }
                 SafeAddToList(Results.TempPDFs, path);
