@@ -58,16 +58,16 @@ namespace Invo26
                     {
                         if (t.IsCompletedSuccessfully)
                         {
-                            var f = t.Result;
-                            if (!f.Success)
+                            var setup = t.Result;
+                            if (!setup.Success)
                             {
                                 Notif.MsgErr = $"Có lỗi khi tải hóa đơn. Hãy thử lại.";
-                                Notif.LogError(f.Message);
+                                Notif.LogError(setup.Message);
                                 EnableForm = true;
                             }
                             else
                             {
-                                dlinv(dlConfig, dlInvProgress);
+                                DownloadInvoices(dlConfig, dlInvProgress);
                             }
                         }
                         else
@@ -80,7 +80,7 @@ namespace Invo26
                 }
                 else
                 {
-                    dlinv(dlConfig, dlInvProgress);
+                    DownloadInvoices(dlConfig, dlInvProgress);
                 }
             }
             catch (Exception ex)
@@ -89,7 +89,7 @@ namespace Invo26
                 EnableForm = true;
             }
         }
-        void dlinv(DownloadInvoicesConfigModel dlConfig, IProgress<(int, string, string)> dlInvProgress)
+        void DownloadInvoices(DownloadInvoicesConfigModel dlConfig, IProgress<(int, string, string)> dlInvProgress)
         {
             OutputInvoiceDownloader_v2.DownloadOutputInvoices(dlConfig, dlInvProgress).ContinueWith(t =>
             {

@@ -238,8 +238,7 @@ namespace Invo26
         private void UpdateBtnUploadEnableState(object sender, EventArgs e)
         {
             // Upload needs both the configuration check and the data check to be ticked.
-            bool isEnabled = (chkConfig.Checked && chkData.Checked);
-            btnUpload.Enabled = isEnabled;
+            btnUpload.Enabled = chkConfig.Checked && chkData.Checked;
         }
         private async void btnUpload_Click(object sender, EventArgs e)
         {
