@@ -118,7 +118,7 @@ namespace Invo26
             /// file to match.
             /// </summary>
             private static readonly Dictionary<ExcelOutputTemplates, string> ExcelOutputTemplateResources = Enum.GetValues<ExcelOutputTemplates>()
-                .Cast<ExcelOutputTemplates>().ToDictionary(t => t, t => $"Invo26.Templates.{t}.xlsx");
+                .ToDictionary(t => t, t => $"Invo26.Templates.{t}.xlsx");
             /// <summary>
             /// One invoice with several VAT rates switches the whole file to the MultiVAT template.
             /// A null or empty list gives SingleVAT.
@@ -219,7 +219,7 @@ namespace Invo26
                         progress.Report((0, "Kiểm tra dữ liệu", "Đang kiểm tra dữ liệu"));
                         var template = DetectOutputTemplate(invoices);
                         var resourcePath = ExcelOutputTemplateResources[template];
-                        var colColMap = TemplateColumnMappings[template];
+                        var columnMap = TemplateColumnMappings[template];
                         progress.Report((5, "Đang tải template...", $"Đang tải template: {template}"));
                         using (var stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(resourcePath))
                         {
@@ -240,7 +240,7 @@ namespace Invo26
                             // product properties
                             var propprod = typeof(ProductModel).GetProperties().ToDictionary(p => p.Name, p => p);
                             // mapped colCode only
-                            var colIndexMap = colColMap.ToDictionary(kv => kv.Key, kv => XLHelper.GetColumnNumberFromLetter(kv.Value));
+                            var colIndexMap = columnMap.ToDictionary(kv => kv.Key, kv => XLHelper.GetColumnNumberFromLetter(kv.Value));
 
                             // Row 1 holds the template's header, so records start at row 2.
                             int row = 2;            // record row
@@ -272,7 +272,7 @@ namespace Invo26
                                 }
 
                                 // ghi dãy khoản thu, trả về pos[0],success[1],TotalAmountsByProduct[2],errors[3]
-                                var (rowEnd, IsSaveFail, _1, _2) = WriteProducts(ws, row, inv_done, inv.Products, colIndexMap, propprod);
+                                var (rowEnd, IsSaveFail, productTotals, productErrors) = WriteProducts(ws, row, inv_done, inv.Products, colIndexMap, propprod);
 
                                 // The second value is true only when no product of this invoice
                                 // was valid. In that case nothing was written and row is not
@@ -281,13 +281,13 @@ namespace Invo26
                                 {
                                     // add to errors
                                     rs.Errors.Add((inv_done, "Hóa đơn không có khoản thu hợp lệ"));
-                                    Notif.LogError($"Hóa đơn thứ {inv_done} không có khoản thu hợp lệ.\nDanh sách lỗi:" + (errMsg = string.Join(",\n\t", _2)));
+                                    Notif.LogError($"Hóa đơn thứ {inv_done} không có khoản thu hợp lệ.\nDanh sách lỗi:" + (errMsg = string.Join(",\n\t", productErrors)));
                                     progress.Report((pct, $"Hóa đơn {inv_done} không có khoản thu hợp lệ", $"Hóa đơn {inv_done} không có khoản thu hợp lệ:\n{errMsg}"));
                                     continue;
                                 }
                                 // Per-product totals are collected only for invoices that were
                                 // written.
-                                rs.TotalAmountsByProduct.Add(_1);
+                                rs.TotalAmountsByProduct.Add(productTotals);
 
 
 
@@ -308,8 +308,8 @@ namespace Invo26
                                 // numbers only written invoices, without gaps.
                                 rs.Amount += inv.Amount;
                                 rs.InvoiceCount++;
-                                if (_2.Count > 0)
-                                    rs.Errors.Add((inv_done, "Hóa đơn có khoản thu không hợp lệ:\n" + string.Join(",\n\t", _2)));
+                                if (productErrors.Count > 0)
+                                    rs.Errors.Add((inv_done, "Hóa đơn có khoản thu không hợp lệ:\n" + string.Join(",\n\t", productErrors)));
                             }
 
                             progress.Report((95, "Đang định dạng và lưu file...", $"Đã tạo file excel với {rs.InvoiceCount} hóa đơn. Đang lưu file"));
@@ -372,13 +372,13 @@ namespace Invo26
             /// 1 when none), a flag that is true only when no product was written, the totals of
             /// the written products, and a message for each skipped product.
             /// </summary>
-            private static (int rowEnd, bool isSucces, TotalAmountsByProduct total, List<string> errors) WriteProducts(
+            private static (int rowEnd, bool isSaveFail, TotalAmountsByProduct total, List<string> errors) WriteProducts(
                 IXLWorksheet ws, int startRow, int invNo, List<ProductModel> products, Dictionary<string, int> colIndexMap,
                 Dictionary<string, System.Reflection.PropertyInfo> prodProps)
             {
                 // trả về row cuối cùng đã ghi
                 int row = startRow;
-                bool respB = true;
+                bool isSaveFail = true;
 
                 var checkProd = (false, "");
                 string key;
@@ -426,11 +426,11 @@ namespace Invo26
                     }
                     // Cleared once any product has been written. The returned flag therefore stays
                     // true only for an invoice with no valid product.
-                    respB = false;
+                    isSaveFail = false;
                     totals.Add((p.Ten, p.TongTien));
                     row++;
                 }
-                return (row - 1, respB, totals, errors);
+                return (row - 1, isSaveFail, totals, errors);
             }
 
             /// <summary>
@@ -581,7 +581,7 @@ namespace Invo26
             /// column, which is D for v3 and E for v4, so an empty D3 is taken as v4. Names are
             /// written only in a block's first column, so an empty E1 is taken as v3.
             /// </summary>
-            private static ExcelInputTemplates DetectInputTepmlate(IXLWorksheet ws)
+            private static ExcelInputTemplates DetectInputTemplate(IXLWorksheet ws)
             {
                 if (ws == null) return ExcelInputTemplates.undefined;
                 if (!ws.Cell("B3").IsEmpty())
@@ -637,7 +637,7 @@ namespace Invo26
                     var tempver = ExcelInputTemplates.undefined;
                     try
                     {
-                        tempver = DetectInputTepmlate(InpSheet);
+                        tempver = DetectInputTemplate(InpSheet);
                         progress.Report((10, tempver.ToString(), $"Định dạng đầu vào: {tempver}"));
                         if (ReadDataRouter.TryGetValue(tempver, out var func))
                             return func.Invoke(progress, 10, percentMax);
@@ -905,7 +905,7 @@ namespace Invo26
                 bool rowError = false;
                 rs.TotalRows = totalRow;
                 progress.Report((p, $"Đang đọc dữ liệu hóa đơn", $"Đọc {totalRow} hàng dữ liệu"));
-                int tmp = 0;
+                int priceCol = 0;
 
                 for (int row = startRow; row <= lastRow; row++)
                 {
@@ -980,18 +980,18 @@ namespace Invo26
                         }
 
                         // kiểm tra đơn giá
-                        tmp = col + 1;
-                        if (InpSheet.Cell(row, tmp).IsEmpty())
+                        priceCol = col + 1;
+                        if (InpSheet.Cell(row, priceCol).IsEmpty())
                         {
                             Notif.LogError($"[{tempver}] Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} không có giá trị");
                             progress.Report((p, "", $"Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} không có giá trị"));
                             continue;
                         }
-                        else if (!InpSheet.Cell(row, tmp).TryGetValue(out donGia))
+                        else if (!InpSheet.Cell(row, priceCol).TryGetValue(out donGia))
                         {
-                            Notif.LogError($"[{tempver}] Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} sai định dạng: {InpSheet.Cell(row, tmp).Value}");
+                            Notif.LogError($"[{tempver}] Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} sai định dạng: {InpSheet.Cell(row, priceCol).Value}");
                             progress.Report((p, "", $"Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} sai định dạng"));
-                            rs.Errors.Add((Utils.RC2A(row, tmp), "sai định dạng"));
+                            rs.Errors.Add((Utils.RC2A(row, priceCol), "sai định dạng"));
                             if (!rowError)
                             {
                                 rowError = true;
@@ -1173,7 +1173,7 @@ namespace Invo26
                 bool rowError = false;
                 rs.TotalRows = totalRow;
                 progress.Report((p, $"Đang đọc dữ liệu hóa đơn", $"Đọc {totalRow} hàng dữ liệu"));
-                int tmp = 0;
+                int priceCol = 0;
 
                 // dòng bắt đầu có dữ liệu là 4
                 for (int row = startRow; row <= lastRow; row++)
@@ -1260,18 +1260,18 @@ namespace Invo26
                         }
 
                         // kiểm tra đơn giá
-                        tmp = col + 1;
-                        if (InpSheet.Cell(row, tmp).IsEmpty())
+                        priceCol = col + 1;
+                        if (InpSheet.Cell(row, priceCol).IsEmpty())
                         {
                             Notif.LogError($"[{tempver}] Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} không có giá trị");
                             progress.Report((p, "", $"Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} không có giá trị"));
                             continue;
                         }
-                        else if (!InpSheet.Cell(row, tmp).TryGetValue(out donGia))
+                        else if (!InpSheet.Cell(row, priceCol).TryGetValue(out donGia))
                         {
-                            Notif.LogError($"[{tempver}] Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} sai định dạng: {InpSheet.Cell(row, tmp).Value}");
+                            Notif.LogError($"[{tempver}] Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} sai định dạng: {InpSheet.Cell(row, priceCol).Value}");
                             progress.Report((p, "", $"Đơn giá của {lstProds[prodNum].Ten} tại hàng {row} sai định dạng"));
-                            rs.Errors.Add((Utils.RC2A(row, tmp), "sai định dạng"));
+                            rs.Errors.Add((Utils.RC2A(row, priceCol), "sai định dạng"));
                             if (!rowError)
                             {
                                 rowError = true;
