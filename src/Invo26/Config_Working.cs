@@ -77,15 +77,15 @@ namespace Invo26
         {
             int i = IndexOf(profile.Name);
             if (i == -1) return true;
-            List<AccConfig> p2 = CloneProfiles(Profiles);
+            List<AccConfig> oriProfiles = CloneProfiles(Profiles);
             Profiles.RemoveAt(i);
             if (SaveProfiles())
             {
-                p2 = null;
+                oriProfiles = null;
                 return true;
             }
-            Profiles = CloneProfiles(p2);
-            p2 = null;
+            Profiles = CloneProfiles(oriProfiles);
+            oriProfiles = null;
             return false;
         }
         public static bool ExportProfile(AccConfig profile, string filePath)

@@ -112,8 +112,7 @@ namespace Invo26
         private void lstReceivables_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = lstReceivables.SelectedIndex;
-            // count is the last valid index, used to decide whether the item can move down.
-            int count = lstReceivables.Items.Count - 1;
+            int lastIndex = lstReceivables.Items.Count - 1;
 
             // With nothing selected the editor is emptied and hidden. This runs again after
             // removing the last item.
@@ -141,7 +140,7 @@ namespace Invo26
             // The header is the Tag prefix followed by the item name.
             lblHeaderProperty.Text = lblHeaderProperty.Tag?.ToString()! + rcModel!.Ten;
             btnRemoveReceivable.Enabled = txtName.Enabled = txtUnit.Enabled = cbbProp.Enabled = cbbVAT.Enabled = true;
-            btnMoveDown.Enabled = index < count;
+            btnMoveDown.Enabled = index < lastIndex;
             btnMoveUp.Enabled = index > 0;
         }
 

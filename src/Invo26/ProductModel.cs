@@ -6,7 +6,7 @@ internal class ProductModel : ReceivableModel
     public ProductModel(string ten, int donGia, string donViTinh, decimal soLuong, decimal vat = -1, int tchh = 0)
         : base(ten, donGia, donViTinh, soLuong, vat, tchh) { }
 
-    public decimal ThanhTien => (decimal)DonGia! * SoLuong;
+    public decimal ThanhTien => DonGia * SoLuong;
     /// <summary>
     /// Negative codes give zero tax; other rates are percentages, e.g. 2,000,000 × 8 / 100 =
     /// 160,000.

@@ -42,5 +42,5 @@ internal class TotalAmountsByProduct
     public decimal GetAmountBy(string productName) => List.Where(p => p.Item1 == productName).FirstOrDefault().Item2;
 
     public override string ToString() => string.Join(Environment.NewLine, List.Select(v => v.Item1 + ": " + Utils.FormatCurrency(v.Item2, "VND")));
-    public string ToString(string listStyte) => string.Join(Environment.NewLine, List.Select(v => $"{listStyte} {v.Item1}: {Utils.FormatCurrency(v.Item2, "VND")}"));
+    public string ToString(string listStyle) => string.Join(Environment.NewLine, List.Select(v => $"{listStyle} {v.Item1}: {Utils.FormatCurrency(v.Item2, "VND")}"));
 }

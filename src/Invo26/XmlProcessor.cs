@@ -88,7 +88,7 @@ namespace Invo26
         {
             try
             {
-                var doc = new XElement("Inv",
+                return new XElement("Inv",
                     new XElement("key", inv.Key),
                     new XElement("Invoice",
                         new XElement("CusCode", inv.CusCode),
@@ -132,7 +132,6 @@ namespace Invo26
                         new XElement("VatAmount10", inv.VatAmount10)
                     )
                 );
-                return doc;
             }
             catch (Exception ex)
             {
