@@ -387,7 +387,7 @@ internal class LicFrmRegister : Form
 
         // The price prefix is kept in Tag so the label can be rebuilt on every selection change.
         lblAmount.Text = lblAmount.Tag?.ToString() +
-            (cbbLstPlans.SelectedItem as ProdPlan)?.PlanAmountFormated;
+            (cbbLstPlans.SelectedItem as ProdPlan)?.PlanAmountFormatted;
         
     }
 

@@ -22,7 +22,7 @@ namespace Zalnenor.BeldeLix
 		public int PlanID { get; set; }
 		public string PlanName { get; set; }
 		public int PlanAmount { get; set; }
-		public string PlanAmountFormated => this.CurrencyFormat(PlanAmount, " ₫");
+		public string PlanAmountFormatted => this.CurrencyFormat(PlanAmount, " ₫");
 		public override string ToString() => this.PlanName;
 		public ProdPlan Clone() => new(PlanID, PlanName, PlanAmount);
 		private string CurrencyFormat(int d, string unit = " ₫") => d.ToString("N0", new CultureInfo("vi-VN")) + unit;
